@@ -12,10 +12,10 @@ public class MainButtons : MonoBehaviour {
 	
 	}
     /// <summary>
-    /// Empty, so a button wired to it does nothing.
+    /// Loads the next scene in the build order, as the main menu's play tap does.
     /// </summary>
     public void Btn_Play()
     {
-
+        Application.LoadLevel(Application.loadedLevel + 1);
     }
 }

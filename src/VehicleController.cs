@@ -15,6 +15,8 @@ public class VehicleController : MonoBehaviour {
 
     public void ActiveExc()
     {
+        excavator1.SetActive(excavatorselectionscript.bus == 1);
+        excavator2.SetActive(excavatorselectionscript.bus == 2);
     }
 	
 	// Update is called once per frame

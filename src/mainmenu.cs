@@ -75,8 +75,11 @@ public class mainmenu : MonoBehaviour {
 			}
 			if(hit.collider.name == "exit")
 			{
-		
-				
+				GoogleMobileAdsDemoScript.ShowInterstitial ();
+				dialogexit.SetActive(true);
+				fb.SetActive(false);
+				play.SetActive(false);
+				moreapps.SetActive(false);
 			}
 			if(hit.collider.gameObject == yes)
 			{
