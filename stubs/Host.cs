@@ -49,6 +49,35 @@ namespace UnityEngine
             pendingLoad = null;
         }
 
+        /// <summary>
+        /// Stands in for the scene's art and wiring: each empty public field of the script gets a
+        /// blank object named after it. GameObjects start hidden, with an Image and a Rigidbody;
+        /// TextMesh, Camera, Slider and Transform fields get an object with that component.
+        /// </summary>
+        public static T Fill<T>(T script) where T : Component
+        {
+            foreach (FieldInfo f in script.GetType().GetFields())
+            {
+                if (f.IsStatic || f.GetValue(script) != null) continue;
+                object blank = f.FieldType == typeof(GameObject) ? Hidden(f.Name)
+                    : f.FieldType == typeof(TextMesh) ? Blank<TextMesh>(f.Name)
+                    : f.FieldType == typeof(Camera) ? Blank<Camera>(f.Name)
+                    : f.FieldType == typeof(UI.Slider) ? Blank<UI.Slider>(f.Name)
+                    : f.FieldType == typeof(Transform) ? new GameObject(f.Name).transform : null;
+                if (blank != null) f.SetValue(script, blank);
+            }
+            return script;
+        }
+        static C Blank<C>(string name) where C : Component, new() => new GameObject(name).AddComponent<C>();
+        static GameObject Hidden(string name)
+        {
+            var go = new GameObject(name);
+            go.AddComponent<UI.Image>();
+            go.AddComponent<Rigidbody>();
+            go.SetActive(false);
+            return go;
+        }
+
         public static void SetPlatform(RuntimePlatform platform) => Application.platform = platform;
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
 

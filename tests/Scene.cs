@@ -1,7 +1,5 @@
 using System;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is global.
@@ -24,30 +22,8 @@ public abstract class Scene : IDisposable
         return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
     }
 
-    /// <summary>
-    /// Fills each empty public field with a new object named after it: GameObjects start hidden,
-    /// with an Image and a Rigidbody; TextMesh, Camera, Slider and Transform fields get their own.
-    /// </summary>
-    protected static T Wire<T>(T script) where T : Component
-    {
-        foreach (FieldInfo f in script.GetType().GetFields())
-        {
-            if (f.IsStatic || f.GetValue(script) != null) continue;
-            if (f.FieldType == typeof(GameObject))
-            {
-                var go = new GameObject(f.Name);
-                go.AddComponent<Image>();
-                go.AddComponent<Rigidbody>();
-                go.SetActive(false);
-                f.SetValue(script, go);
-            }
-            else if (f.FieldType == typeof(TextMesh)) f.SetValue(script, Make<TextMesh>(f.Name));
-            else if (f.FieldType == typeof(Camera)) f.SetValue(script, Make<Camera>(f.Name));
-            else if (f.FieldType == typeof(Slider)) f.SetValue(script, Make<Slider>(f.Name));
-            else if (f.FieldType == typeof(Transform)) f.SetValue(script, Make<Transform>(f.Name));
-        }
-        return script;
-    }
+    /// <summary>Blank placeholders in each empty public field (see Host.Fill).</summary>
+    protected static T Wire<T>(T script) where T : Component => Host.Fill(script);
 
     /// <summary>The MainCamera with its camera and wired GameDialogs.</summary>
     protected static GameDialogs MainCamera()
