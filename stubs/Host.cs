@@ -102,7 +102,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Live())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Run(b, "Update");
             foreach (Coroutine c in coroutines.ToList())
-                if (c.frame < frame && Ready(c)) { coroutines.Remove(c); Step(c); }
+                if (coroutines.Contains(c) && c.frame < frame && Ready(c)) { coroutines.Remove(c); Step(c); }
 
             if (pendingLoad is (int index, var op) && (op == null || op.progress >= 0.9f))
             {
@@ -139,7 +139,6 @@ namespace UnityEngine
 
         static bool Ready(Coroutine c)
         {
-            if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); return false; }
             return c.waitFor switch
             {
                 WaitForSeconds => time >= c.until,
@@ -160,8 +159,12 @@ namespace UnityEngine
             c.frame = frame;
             if (c.waitFor is WaitForSeconds w) c.until = time + w.seconds - 1e-6;
             coroutines.Add(c);
+            EndCoroutines();
             return true;
         }
+
+        internal static void EndCoroutines() =>
+            coroutines.RemoveAll(c => c.owner.destroyed || !c.owner.gameObject.activeInHierarchy);
 
         internal static bool KeyUp(KeyCode key) => keys.Contains(key);
         internal static bool Tapped => tap;
