@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +11,11 @@ using Xunit;
 /// </summary>
 public abstract class Scene : IDisposable
 {
-    protected Scene() => Host.Reset();
+    protected Scene()
+    {
+        Host.Reset();
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+    }
 
     public void Dispose() => Assert.Empty(Host.Errors);
 
