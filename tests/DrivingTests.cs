@@ -78,8 +78,6 @@ public class DrivingTests : Scene
         return s;
     }
 
-    static void Tap(float x) { Host.Tap(x, 0); Host.Frame(); }
-
     [Fact]
     public void PizzaShopCountsSizesAndFreesTheSedan()
     {

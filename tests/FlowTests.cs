@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>Jobs 4, 5, 6 and 9: level map, level buttons, level start, views and dumper.</summary>
 public class FlowTests : Scene
 {
-    static GameObject Box(string name, float x) => Make<BoxCollider>(name, x, 0, 5).gameObject;
-
     static T OnCamera<T>() where T : MonoBehaviour, new()
     {
         var cam = Make<Camera>("cam");
@@ -19,9 +17,9 @@ public class FlowTests : Scene
     static LevelSelection Map()
     {
         var s = OnCamera<LevelSelection>();
-        s.levels = Enumerable.Range(0, 16).Select(i => Box("L" + i, 10 * i)).ToArray();
+        s.levels = Enumerable.Range(0, 16).Select(i => Button("L" + i, 10 * i)).ToArray();
         foreach (var l in s.levels) { l.GetComponent<BoxCollider>().enabled = false; l.AddComponent<SpriteRenderer>(); }
-        s.backBtn = Box("back", -20);
+        s.backBtn = Button("back", -20);
         return s;
     }
 
@@ -38,16 +36,13 @@ public class FlowTests : Scene
         Assert.False(l15.GetComponent<BoxCollider>().enabled || l14.GetComponent<SpriteRenderer>().enabled);
         PlayerPrefs.SetInt("LevelOpen", 16);
         new GameObject().AddComponent<LevelSelection>().enabled = false;
-        Host.Tap(150, 0);
-        Host.Frame();
+        Tap(150);
         Assert.Equal(15, PlayerPrefs.GetInt("LevelOpen"));
         Assert.False(s.loading.activeSelf || Application.loadedLevel != 20);
-        Host.Tap(30, 0);
-        Host.Frame();
+        Tap(30);
         Assert.True(s.loading.activeSelf && Application.loadedLevel == 3);
         Map();
-        Host.Tap(-20, 0);
-        Host.Frame();
+        Tap(-20);
         Assert.Equal(2, Application.loadedLevel);
         Map();
         Host.SetPlatform(RuntimePlatform.Android);
@@ -79,13 +74,6 @@ public class FlowTests : Scene
         Assert.Equal(3, Application.loadedLevel);
     }
 
-    static TimeController Hud(GameDialogs d)
-    {
-        var t = Wire(d.gameObject.AddComponent<TimeController>());
-        t.cam = d.GetComponent<Camera>();
-        return t;
-    }
-
     [Fact]
     public void StartButtonStartsLevelATenthLater()
     {
@@ -93,13 +81,12 @@ public class FlowTests : Scene
         t.enabled = false;
         var s = Wire(new GameObject("start").AddComponent<LevelStart>());
         s.cam = t.cam;
-        s.LSB = Box("LSB", 20);
-        var pause = Box("pause", 40);
+        s.LSB = Button("LSB", 20);
+        var pause = Button("pause", 40);
         pause.tag = "pause";
         pause.GetComponent<BoxCollider>().enabled = false;
         Host.Frame();
-        Host.Tap(20, 0);
-        Host.Frame();
+        Tap(20);
         Assert.False(s.MD.activeSelf || s.car.activeSelf || !s.Loading.activeSelf);
         Host.Run(0.1f);
         Assert.True(s.car.activeSelf && s.btnView.activeSelf && s.joystick.activeSelf && s.joystick2.activeSelf);

@@ -5,8 +5,6 @@ using Xunit;
 /// <summary>Jobs 7 and 8: the level's dialogs and HUD.</summary>
 public class HudTests : Scene
 {
-    static GameObject Button(string name, float x) => Make<BoxCollider>(name, x, 0, 5).gameObject;
-
     [Fact]
     public void SuccessShowsItsPanelAndOnlyRaisesLevelOpen()
     {
@@ -72,13 +70,6 @@ public class HudTests : Scene
         Assert.Equal(0, Application.loadedLevel);
     }
 
-    static TimeController Hud(GameDialogs d)
-    {
-        var t = Wire(d.gameObject.AddComponent<TimeController>());
-        t.cam = d.GetComponent<Camera>();
-        return t;
-    }
-
     [Fact]
     public void TimerCountsDownStopsWhilePausedAndTimesUpOnce()
     {
@@ -87,8 +78,7 @@ public class HudTests : Scene
         t.buttonPaused = Button("pause", 20);
         Host.Run(0.5f);
         Assert.Equal("149 / 150", t.timeTM.text);
-        Host.Tap(20, 0);
-        Host.Frame();
+        Tap(20);
         Assert.True(d.paused.activeSelf && Time.timeScale == 0);
         Time.timeScale = 1;
         Host.Run(2);
@@ -117,15 +107,13 @@ public class HudTests : Scene
         Host.Frame();
         Assert.Equal("25%", t.percentage.text);
         Assert.Equal("100$", t.cash.text);
-        Host.Tap(20, 0);
-        Host.Frame();
+        Tap(20);
         Host.Run(0.1f);
         Assert.True(t.cartilt.activeSelf);
         Assert.False(t.carsteer.activeSelf);
         Host.Run(0.2f);
         Assert.True(t.carsteer.activeSelf && t.carbutton.activeSelf);
-        Host.Tap(40, 0);
-        Host.Frame();
+        Tap(40);
         Assert.True(TimeController.controlltilt);
         Assert.False(t.cartilt.activeSelf || t.carsteer.activeSelf || t.carbutton.activeSelf);
         TimeController.stoneCounter = 10;

@@ -4,9 +4,7 @@ using Xunit;
 /// <summary>Jobs 1-3: main menu, play button and vehicle choice.</summary>
 public class MenuTests : Scene
 {
-    static GameObject B(string name, float x) => Make<BoxCollider>(name, x, 0, 5).gameObject;
     static void Cam() => Make<Camera>("cam").tag = "MainCamera";
-    static void Tap(float x) { Host.Tap(x, 0); Host.Frame(); }
     static int Count(string line) => Host.Log.FindAll(l => l == line).Count;
 
     [Fact]
@@ -15,8 +13,8 @@ public class MenuTests : Scene
         Host.Reset(2);
         Cam();
         var m = Make<mainmenu>("menu");
-        m.play = B("play", 10); m.moreapps = B("moreapps", 20); m.exit = B("exit", 30);
-        m.yes = B("yes", 40); m.no = B("no", 50); B("feedback", 60);
+        m.play = Button("play", 10); m.moreapps = Button("moreapps", 20); m.exit = Button("exit", 30);
+        m.yes = Button("yes", 40); m.no = Button("no", 50); Button("feedback", 60);
         Wire(m);
         Host.Frame();
         Assert.Contains("Chartboost.cacheInterstitial Default", Host.Log);
@@ -63,7 +61,7 @@ public class MenuTests : Scene
         Host.Reset(2);
         Cam();
         var s = Make<excavatorselectionscript>("sel");
-        s.left = B("left", 10); s.right = B("right", 20); B("select", 30);
+        s.left = Button("left", 10); s.right = Button("right", 20); Button("select", 30);
         Wire(s);
         VehicleController v = null;
         Host.OnLoad = i => v = Wire(Make<AudioListener>("car").gameObject.AddComponent<VehicleController>());

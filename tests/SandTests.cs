@@ -142,7 +142,7 @@ public class SandTests : Scene
         Wire(e).gameObject.AddComponent<Animation>()["Take 001"].length = 3;
         Host.Frame();
         e.howManyTimesPick = 2;
-        Host.Tap(20, 0); Host.Frame();
+        Tap(20);
         Host.Tap(20, 0); Host.Run(3.1f);
         Assert.True(e.fillAgainTextMesh.activeSelf && e.sandindumper.activeSelf);
         Assert.False(e.dumperArrow.activeSelf || dumper.GetComponent<CarController>().enabled);

@@ -30,11 +30,29 @@ public abstract class Scene : IDisposable
     /// <summary>Blank placeholders in each empty public field (see Host.Fill).</summary>
     protected static T Wire<T>(T script) where T : Component => Host.Fill(script);
 
+    /// <summary>A button the camera at the origin reaches at screen (x, 0).</summary>
+    protected static GameObject Button(string name, float x) => Make<BoxCollider>(name, x, 0, 5).gameObject;
+
+    /// <summary>A tap at screen (x, 0), then a frame.</summary>
+    protected static void Tap(float x)
+    {
+        Host.Tap(x, 0);
+        Host.Frame();
+    }
+
     /// <summary>The MainCamera with its camera and wired GameDialogs.</summary>
     protected static GameDialogs MainCamera()
     {
         var cam = Make<Camera>("Main Camera");
         cam.tag = "MainCamera";
         return Wire(cam.gameObject.AddComponent<GameDialogs>());
+    }
+
+    /// <summary>A wired TimeController on the MainCamera, casting from it.</summary>
+    protected static TimeController Hud(GameDialogs d)
+    {
+        var t = Wire(d.gameObject.AddComponent<TimeController>());
+        t.cam = d.GetComponent<Camera>();
+        return t;
     }
 }
