@@ -22,6 +22,7 @@ namespace UnityEngine
             get => parentT;
             set
             {
+                if (value == parentT) return;
                 Vector3 p = position; Quaternion r = rotation;
                 parentT?.children.Remove(this);
                 parentT = value;

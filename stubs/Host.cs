@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's player loop and its static services (Time, Input, Application,
 // PlayerPrefs, Screen, Debug, Gizmos, Handheld, the Android bridge). Host is the small public
 // surface through which the example and the tests do the engine's part: start a fresh scene, run
-// frames, set the pointer, taps and keys, set the platform, and name the scenes that loads reach.
+// frames, set the pointer, taps and keys, set the platform, name the scenes that loads reach, and
+// fill a script's empty fields with blank placeholders for the scene's art.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +28,7 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by the scripts the engine called; the engine logs them and goes on.</summary>
         public static readonly List<System.Exception> Errors = new List<System.Exception>();
         public static readonly List<(Vector3 from, Vector3 to)> Lines = new List<(Vector3, Vector3)>();
-        public static bool Quit, Vibrated;
+        public static bool Quit;
 
         /// <summary>A fresh, empty scene with the given build index; saved prefs and time start over.</summary>
         public static void Reset(int loadedLevel = 0)
@@ -35,7 +36,7 @@ namespace UnityEngine
             Clear();
             PlayerPrefs.ints.Clear();
             Log.Clear(); Errors.Clear(); Lines.Clear();
-            Scenes = new string[0]; OnLoad = null; Quit = Vibrated = false;
+            Scenes = new string[0]; OnLoad = null; Quit = false;
             time = 0; frame = 0; Time.deltaTime = 0; Time.timeScale = 1;
             Input.mousePosition = Vector3.zero; tap = nextTap = false; keys.Clear(); nextKeys.Clear();
             Application.loadedLevel = loadedLevel; Application.platform = RuntimePlatform.LinuxPlayer;
@@ -98,9 +99,9 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Live())
                 if (!b.awoken) { b.awoken = true; Run(b, "Awake"); }
             foreach (MonoBehaviour b in Live())
-                if (!b.started && b.enabled && b.awoken) { b.started = true; Run(b, "Start"); }
+                if (!b.started && b.awoken && On(b)) { b.started = true; Run(b, "Start"); }
             foreach (MonoBehaviour b in Live())
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Run(b, "Update");
+                if (b.started && On(b)) Run(b, "Update");
             foreach (Coroutine c in coroutines.ToList())
                 if (coroutines.Contains(c) && c.frame < frame && Ready(c)) { coroutines.Remove(c); Step(c); }
 
@@ -122,30 +123,29 @@ namespace UnityEngine
             for (int i = (int)System.Math.Round(seconds / dt); i > 0; i--) Frame(dt);
         }
 
+        static bool On(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy && !b.destroyed;
         static List<MonoBehaviour> Live() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         static void Run(MonoBehaviour b, string method)
         {
             try { b.Call(method); }
-            catch (TargetInvocationException e) { Fail(e.InnerException); }
+            catch (System.Exception e) { Fail(e); }
         }
 
         static void Fail(System.Exception e)
         {
+            while (e is TargetInvocationException t) e = t.InnerException;
             Errors.Add(e);
             Debug.LogError(e.ToString());
         }
 
-        static bool Ready(Coroutine c)
+        static bool Ready(Coroutine c) => c.waitFor switch
         {
-            return c.waitFor switch
-            {
-                WaitForSeconds => time >= c.until,
-                AsyncOperation op => op.isDone,
-                _ => true,
-            };
-        }
+            WaitForSeconds => time >= c.until,
+            AsyncOperation op => op.isDone,
+            _ => true,
+        };
 
         /// <summary>Runs a coroutine to its next yield; false once it has ended.</summary>
         internal static bool Step(Coroutine c)
@@ -154,7 +154,7 @@ namespace UnityEngine
             {
                 if (!c.routine.MoveNext()) return false;
             }
-            catch (System.Exception e) { Fail(e is TargetInvocationException t ? t.InnerException : e); return false; }
+            catch (System.Exception e) { Fail(e); return false; }
             c.waitFor = c.routine.Current;
             c.frame = frame;
             if (c.waitFor is WaitForSeconds w) c.until = time + w.seconds - 1e-6;
@@ -246,7 +246,7 @@ namespace UnityEngine
 
     public static class Handheld
     {
-        public static void Vibrate() => Host.Vibrated = true;
+        public static void Vibrate() => Debug.Log("Handheld.Vibrate");
     }
 
     /// <summary>The Java bridge of an Android device: it only notes the calls.</summary>
