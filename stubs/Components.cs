@@ -96,7 +96,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider.transform;
     }
 
     public static class Physics

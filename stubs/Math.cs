@@ -86,7 +86,6 @@ namespace UnityEngine
         public static Quaternion operator *(Quaternion a, Quaternion b) => From(Num.Quaternion.Concatenate(b.N, a.N));
         public static Vector3 operator *(Quaternion q, Vector3 v) => Vector3.From(Num.Vector3.Transform(v.N, q.N));
         public static Quaternion Inverse(Quaternion q) => From(Num.Quaternion.Inverse(q.N));
-        public override string ToString() => $"({x:0.000}, {y:0.000}, {z:0.000}, {w:0.000})";
 
         internal Num.Quaternion N => new Num.Quaternion(x, y, z, w);
         internal static Quaternion From(Num.Quaternion q) => new Quaternion(q.X, q.Y, q.Z, q.W);
