@@ -72,7 +72,7 @@ public class iTween : MonoBehaviour
     {
         elapsed += Time.deltaTime;
         float part = duration > 0 ? System.Math.Min(1, elapsed / duration) : 1;
-        Value = from + (to - from) * part;
+        Value = part < 1 ? from + (to - from) * part : to;
         if (part < 1) return;
         if (pingPong) { (from, to) = (to, from); elapsed = 0; return; }
         Destroy(this);

@@ -99,7 +99,8 @@ public class FlowTests : Scene
         var d = MainCamera();
         var t = Hud(d);
         var rc = t.carCam.AddComponent<RCCCarCamera>();
-        t.Car.AddComponent<RCCCarCameraConfig>().distance = 7;
+        var config = t.Car.AddComponent<RCCCarCameraConfig>();
+        config.distance = 7; config.height = 3;
         void View(System.Action a, GameObject off, GameObject on, GameObject cube, float dist, float h)
         {
             a();
@@ -110,7 +111,7 @@ public class FlowTests : Scene
         View(t.leftView, t.btnLeft, t.btnRight, t.leftCube, 21, 10);
         View(t.rightView, t.btnRight, t.btnUp, t.rightCube, 21, 10);
         View(t.upView, t.btnUp, t.btnFront, t.upCube, 16, 32.5f);
-        View(t.frontView, t.btnFront, t.btnLeft, t.Car, 7, 2);
+        View(t.frontView, t.btnFront, t.btnLeft, t.Car, 7, 3);
         t.onWater();
         Assert.True(t.water.activeSelf && t.btnOff.activeSelf && !t.btnOn.activeSelf);
         t.offWater();

@@ -32,8 +32,12 @@ public class HudTests : Scene
         pause.transform.parent = new GameObject("controllers").transform;
         var d = MainCamera();
         Host.Frame();
-        d.Dia_Failed(); d.Dia_TimesUp(); d.Dia_GameOver();
-        Assert.True(d.failed.activeSelf && d.timesup.activeSelf && d.gameover.activeSelf);
+        d.Dia_Failed();
+        Assert.True(d.failed.activeSelf && !d.timesup.activeSelf && !d.gameover.activeSelf);
+        d.Dia_TimesUp();
+        Assert.True(d.timesup.activeSelf && !d.gameover.activeSelf);
+        d.Dia_GameOver();
+        Assert.True(d.gameover.activeSelf);
         d.Dia_Paused(true);
         Assert.True(d.paused.activeSelf && d.allBG.activeSelf);
         Assert.False(d.joyStick2.activeSelf);

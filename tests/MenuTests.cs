@@ -64,7 +64,11 @@ public class MenuTests : Scene
         s.left = Button("left", 10); s.right = Button("right", 20); Button("select", 30);
         Wire(s);
         VehicleController v = null;
-        Host.OnLoad = i => v = Wire(Make<AudioListener>("car").gameObject.AddComponent<VehicleController>());
+        Host.OnLoad = i =>
+        {
+            v = Wire(Make<AudioListener>("car").gameObject.AddComponent<VehicleController>());
+            v.excavator1.SetActive(true); v.excavator2.SetActive(true);
+        };
         PlayerPrefs.SetInt("myCash", 2499);
         Host.Frame();
         Assert.Equal("Total Score: 2499 $", s.totalSCore.text);

@@ -50,6 +50,7 @@ public class SandTests : Scene
     {
         var s = Stream(MainCamera());
         var rod = Tagged("rod");
+        s.roadSand.transform.localScale = new Vector3(0.6f, 1.2f, 0.45f);
         Host.Frame();
         float[] ys = { 6.9f, 9.3f, 12 };
         for (int i = 0; i < 3; i++)

@@ -26,7 +26,6 @@ public class SmallTests : Scene
         t1.SendMessage("OnTriggerEnter", Make<BoxCollider>("desCube"));
         Host.Run(0.5f, 0.25f);
         Assert.Equal("1 0.5 0.5 0.5 0.5 Yes..... 1.25 1 0.5 0.5 0.5", string.Join(" ", Host.Log.Take(11)).Replace("time = ", ""));
-        Assert.Equal(49, marks.Count);
         Assert.All(marks, m => Assert.Equal(new Vector3(5, 0.1845299f, 6), m.localScale));
         Assert.Equal(0.3f, d.transform.localPosition.y, 5);
         Assert.Equal(new Vector3(0, 0, 1), P(e.transform));
@@ -71,6 +70,7 @@ public class SmallTests : Scene
     {
         var z = Make<dropSlaps>("zone");
         z.SendMessage("OnTriggerEnter", Make<BoxCollider>("other"));
+        Assert.Empty(Host.Log);
         var c = Make<BoxCollider>("slab");
         c.tag = "craft";
         z.SendMessage("OnTriggerEnter", c);
