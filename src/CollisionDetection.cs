@@ -45,9 +45,10 @@ public class CollisionDetection : MonoBehaviour
                 controls.SetActive(false);
             } 
         } 
-        // No guard flag here, so each hit on a "fail" collider calls Dia_Failed again.
-        if (hit.collider.tag == "fail")
+        // val2 limits the fail dialog to the first hit on a "fail" collider.
+        if (hit.collider.tag == "fail" && val2 == false)
         {
+            val2 = true;
 
             GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
             Time.timeScale = 0;

@@ -124,8 +124,8 @@ public class detectCollision : MonoBehaviour {
 		// second 50 and finish the level.
 		if (other.tag == "mixer") {
 			iTween.ScaleTo(concrete,iTween.Hash("speed",1,"x",0.001807123f,"y",0.01020148f,"z",0.001807124f,"islocal",true,"easeType",iTween.EaseType.linear));
-			// Adds on every particle hit within the three seconds, so the total can pass 100.
-			TimeController.Percentage+=50;
+			// Only the first hit adds 50 and starts the delay; isFirstTime is cleared below.
+			if (isFirstTime) TimeController.Percentage+=50;
 			if(tag==1){
 				sand.GetComponent<MeshCollider>().enabled=false;
 				sand.transform.GetChild(0).gameObject.SetActive(false);
@@ -135,16 +135,19 @@ public class detectCollision : MonoBehaviour {
 				con.transform.GetChild(0).gameObject.SetActive(false);
 			}
 			mixer=other;
-			StartCoroutine("delay");
+			if (isFirstTime) StartCoroutine("delay");
+			isFirstTime = false;
 			print ("its working....");
 		} else if (concrete.transform.localScale.x == 0) {
 			fillSand.isfilled = false;
 			TimeController.Percentage=0;
 		}
 		if (other.tag == "mixer2") {
-			TimeController.Percentage+=50;
+			// Only the first hit after the retag adds the second 50 and starts levelComplete.
+			if (!isSecondTime) TimeController.Percentage+=50;
 			iTween.ScaleTo(concrete,iTween.Hash("speed",1,"x",0.001807123f,"y",0.01866709f,"z",0.001807123f,"islocal",true,"easeType",iTween.EaseType.linear));
-			StartCoroutine("levelComplete");
+			if (!isSecondTime) StartCoroutine("levelComplete");
+			isSecondTime = true;
 		}
 
 		else if (concrete.transform.localScale.x == 0) {

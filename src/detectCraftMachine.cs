@@ -7,7 +7,8 @@ public class detectCraftMachine : MonoBehaviour
 
     public GameObject[] slapsBundle1;
     public GameObject[] slapsBundle2;
-    private bool isFirstTime=true;
+    // Static, so of all the loads only the first to see 100 starts levelComplete.
+    private static bool isFirstTime=true;
     // Use this for initialization
     void Start()
     {
@@ -18,8 +19,9 @@ public class detectCraftMachine : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (TimeController.Percentage >= 100)
+        if (TimeController.Percentage >= 100 && isFirstTime)
         {
+            isFirstTime = false;
             StartCoroutine("levelComplete");
         }
     }

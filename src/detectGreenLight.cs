@@ -14,7 +14,8 @@ public class detectGreenLight : MonoBehaviour {
 	public GameObject carCam;
 	public GameObject mainCam;
 	private bool isPicked;
-	private bool isFirstTime=true;
+	// Static, so of all the loads only the first to see 100 starts levelComplete.
+	private static bool isFirstTime=true;
 	private bool isSecondTime=true;
 	private bool isThirdTime=true;
 
@@ -28,8 +29,9 @@ public class detectGreenLight : MonoBehaviour {
 	}
 
 	void Update () {
-		// Starts a new completion coroutine every frame while at or above 100.
-		if (TimeController.Percentage >= 100) {
+		// isFirstTime lets the completion coroutine start once, on the first frame at 100.
+		if (TimeController.Percentage >= 100 && isFirstTime) {
+			isFirstTime = false;
 			StartCoroutine ("levelComplete");
 		}
 	}

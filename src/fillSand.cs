@@ -41,8 +41,9 @@ public GameObject sandDes;
 
 		}
 		if(canDrop && angle<=-0.18 && isfilled) {
-			// canDrop is cleared so one load drops once; isfilled stays set.
+			// canDrop and isfilled are cleared so one load drops once.
 			canDrop=false;
+			isfilled=false;
 			print (" Hurra! Sand has droped......");
 			stone.localScale = new Vector3 (0f, 0f, 0f);
 			stoneParticle.SetActive(true);

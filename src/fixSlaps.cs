@@ -29,7 +29,7 @@ public class fixSlaps : MonoBehaviour {
 	{
 		// Setting 100 stops this branch after one frame; 92 hits are needed, so at least 92 "slap"
 		// objects must exist.
-		if(TimeController.Percentage >= 92)
+		if(TimeController.Percentage >= 92 && TimeController.Percentage < 100)
 		{
 			TimeController.Percentage = 100; 
 			craftMachine.GetComponent<Rigidbody>().isKinematic = true;

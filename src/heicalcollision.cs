@@ -63,8 +63,8 @@ public class heicalcollision : MonoBehaviour {
 		Debug.Log ("Bus Takra with Cone " + col.collider.name + "jjj" + col.collider.tag);
 		if(col.collider.tag != "ground" && col.collider.tag != "parking") 
 		{
-			// isCollided is cleared on leaving any non-ground contact, so each new contact costs a
-			// life.
+			// isCollided is set when the last life is lost and then stays set, so the fail
+			// sequence starts once.
 			if(!isCollided)
 			{
 			Handheld.Vibrate();
@@ -158,7 +158,7 @@ public class heicalcollision : MonoBehaviour {
 
 	void OnCollisionExit(Collision col)
 	{
-		if(col.collider.tag != "ground")
+		if(col.collider.tag != "ground" && lifeCount > 1)
 		{
 			isCollided = false;
 		}

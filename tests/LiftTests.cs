@@ -54,6 +54,8 @@ public class LiftTests : Scene
         }
         Host.Run(1);
         Assert.True(d.success.activeSelf);
+        Host.Run(1);
+        Assert.Single(Host.Log, Ad);
     }
 
     [Fact]
@@ -86,6 +88,8 @@ public class LiftTests : Scene
         }
         Host.Run(1);
         Assert.True(d.success.activeSelf);
+        Host.Run(1);
+        Assert.Single(Host.Log, Ad);
     }
 
     [Fact]
@@ -109,6 +113,8 @@ public class LiftTests : Scene
         Assert.True(P == 100 && f.craftMachine.GetComponent<Rigidbody>().isKinematic && s[92].enabled);
         Host.Run(1);
         Assert.True(d.success.activeSelf);
+        Host.Run(1);
+        Assert.Single(Host.Log, Ad);
     }
 
     [Fact]

@@ -82,10 +82,11 @@ public class SandTests : Scene
         Assert.Equal("mixer", mixer.tag);
         Host.Run(0.2f);
         Assert.Equal("mixer2", mixer.tag);
-        Hit(s, mixer);
+        Hit(s, mixer); Hit(s, mixer);
         Assert.Equal(100, TimeController.Percentage);
         Host.Run(3.1f);
         Assert.True(d.success.activeSelf);
+        Assert.Single(Host.Log, Ad);
     }
 
     [Fact]

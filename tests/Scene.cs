@@ -19,6 +19,9 @@ public abstract class Scene : IDisposable
 
     public void Dispose() => Assert.Empty(Host.Errors);
 
+    /// <summary>The log line of each dialog's interstitial ad.</summary>
+    protected const string Ad = "GoogleMobileAdsDemoScript.ShowInterstitial";
+
     /// <summary>An object with a component of type T, at the given place.</summary>
     protected static T Make<T>(string name, float x = 0, float y = 0, float z = 0) where T : Component, new()
     {
