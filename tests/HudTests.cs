@@ -18,7 +18,7 @@ public class HudTests : Scene
         d.Dia_Success();
         Assert.True(d.success.activeSelf && d.allBG.activeSelf && TimeController.isGamePaused);
         Assert.False(pause.activeSelf || d.joyStick1.activeSelf || d.gas.GetComponent<Image>().enabled);
-        Assert.Contains("GoogleMobileAdsDemoScript.ShowInterstitial", Host.Log);
+        Assert.Contains(Ad, Host.Log);
         Assert.Equal(5, PlayerPrefs.GetInt("LevelOpen"));
         PlayerPrefs.SetInt("LevelOpen", 9);
         d.Dia_Success();
