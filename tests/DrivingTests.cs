@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 22 to 26: the walking and driving levels.</summary>
+/// <summary>The walking and driving levels.</summary>
 public class DrivingTests : Scene
 {
     static Collider Box(string name, float x = 0, float y = 0, float z = 0) => Make<BoxCollider>(name, x, y, z);

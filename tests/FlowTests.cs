@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 4, 5, 6 and 9: level map, level buttons, level start, views and dumper.</summary>
+/// <summary>Level map, level buttons, level start, views and dumper.</summary>
 public class FlowTests : Scene
 {
     static T OnCamera<T>() where T : MonoBehaviour, new()

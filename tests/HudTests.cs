@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7 and 8: the level's dialogs and HUD.</summary>
+/// <summary>The level's dialogs and HUD.</summary>
 public class HudTests : Scene
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 15 to 19: slab lifting, track rods, slab laying, crane and tiles.</summary>
+/// <summary>Slab lifting, track rods, slab laying, crane and tiles.</summary>
 public class LiftTests : Scene
 {
     static int P => TimeController.Percentage;

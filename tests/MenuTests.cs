@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-3: main menu, play button and vehicle choice.</summary>
+/// <summary>Main menu, play button and vehicle choice.</summary>
 public class MenuTests : Scene
 {
     static void Cam() => Make<Camera>("cam").tag = "MainCamera";

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 and 21: passengers, swaps and lives.</summary>
+/// <summary>Passengers, swaps and lives.</summary>
 public class PassengerTests : Scene
 {
     static CharterScript Walker(string tag, GameObject o = null)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 14: bucket, road sand, concrete, plot mud and excavator loading.</summary>
+/// <summary>Bucket, road sand, concrete, plot mud and excavator loading.</summary>
 public class SandTests : Scene
 {
     static Transform Child(Transform p, string n) { var t = new GameObject(n).transform; t.parent = p; return t; }

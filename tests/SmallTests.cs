@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 27 to 30: markers and motions, the path gizmo, screen helpers, the craft log.</summary>
+/// <summary>Markers and motions, the path gizmo, screen helpers, the craft log.</summary>
 public class SmallTests : Scene
 {
     static Vector3 P(Transform t) => t.position;
