@@ -98,7 +98,6 @@ public class GameDialogs : MonoBehaviour {
         // scene 5 with LevelOpen 3 stores 5.
         if (PlayerPrefs.GetInt("LevelOpen") < Application.loadedLevel)
             PlayerPrefs.SetInt("LevelOpen", Application.loadedLevel);
-        int a = (Application.loadedLevel - 2) * 1000;
     }
 
     public void Dia_Failed()

@@ -52,8 +52,8 @@ public class LevelSelection : MonoBehaviour {
         // entries.
         for (int i=0; i < levelOpen;i++)
         {
-            (levels[i].GetComponent<BoxCollider>() as BoxCollider).enabled = true;
-            (levels[i].GetComponent<SpriteRenderer>() as SpriteRenderer).enabled = false;
+            levels[i].GetComponent<BoxCollider>().enabled = true;
+            levels[i].GetComponent<SpriteRenderer>().enabled = false;
         }
         check = Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
         if (check && Input.GetMouseButtonDown(0))

@@ -54,7 +54,7 @@ public class LevelSelection1 : MonoBehaviour
         // unlocked entries.
         for (int i = 0; i < levelOpen; i++)
         {
-            (levels[i].GetComponent<Button>() as Button).enabled = true;
+            levels[i].GetComponent<Button>().enabled = true;
             lockicon = levels[i].transform.GetChild(0).gameObject;  
             lockicon.SetActive(false);
            
