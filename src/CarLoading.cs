@@ -169,7 +169,7 @@ public class CarLoading : MonoBehaviour
 			cartiltControlls.SetActive (false);
 			// Position and rotation come from the matching pCube, so the walking passenger lines
 			// up with the vehicle door.
-			transform.position = new Vector3 (pCube1.transform.position.x, pCube1.transform.position.y, pCube1.transform.position.z);
+			transform.position = pCube1.transform.position;
 			transform.rotation = pCube1.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
@@ -190,7 +190,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube2.transform.position.x, pCube2.transform.position.y, pCube2.transform.position.z);
+			transform.position = pCube2.transform.position;
 			transform.rotation = pCube2.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger2.GetComponent<Animation> ().CrossFade ("walk");
@@ -208,7 +208,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube3.transform.position.x, pCube3.transform.position.y, pCube3.transform.position.z);
+			transform.position = pCube3.transform.position;
 			transform.rotation = pCube3.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger3.GetComponent<Animation> ().CrossFade ("walk");
@@ -224,7 +224,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube4.transform.position.x, pCube4.transform.position.y, pCube4.transform.position.z);
+			transform.position = pCube4.transform.position;
 			transform.rotation = pCube4.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody>().isKinematic = true;
@@ -245,7 +245,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube5.transform.position.x, pCube5.transform.position.y, pCube5.transform.position.z);
+			transform.position = pCube5.transform.position;
 			transform.rotation = pCube5.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger5.SetActive (true);
@@ -263,7 +263,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube6.transform.position.x, pCube6.transform.position.y, pCube6.transform.position.z);
+			transform.position = pCube6.transform.position;
 			transform.rotation = pCube6.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 
@@ -283,7 +283,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube1.transform.position.x, pCube1.transform.position.y, pCube1.transform.position.z);
+			transform.position = pCube1.transform.position;
 			transform.rotation = pCube1.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody> ().isKinematic = true;
@@ -303,7 +303,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube3.transform.position.x, pCube3.transform.position.y, pCube3.transform.position.z);
+			transform.position = pCube3.transform.position;
 			transform.rotation = pCube3.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger3.GetComponent<Animation> ().CrossFade ("walk");
@@ -319,7 +319,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube4.transform.position.x, pCube4.transform.position.y, pCube4.transform.position.z);
+			transform.position = pCube4.transform.position;
 			transform.rotation = pCube4.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			transform.GetComponent<Rigidbody>().isKinematic = true;
@@ -342,7 +342,7 @@ public class CarLoading : MonoBehaviour
 			left.GetComponent<Image> ().enabled = false;
 			right.GetComponent<Image> ().enabled = false;
 			cartiltControlls.SetActive (false);
-			transform.position = new Vector3 (pCube6.transform.position.x, pCube6.transform.position.y, pCube6.transform.position.z);
+			transform.position = pCube6.transform.position;
 			transform.rotation = pCube6.transform.rotation;
 			transform.GetComponent<RadarSystem> ().enabled = false;
 			passanger6.SetActive(true);

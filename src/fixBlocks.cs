@@ -150,7 +150,7 @@ public class fixBlocks : MonoBehaviour {
 
 		for(int i=0; i<finalPillars.Length;i++)
 		{
-			dummyPillars[i].transform.localScale = new Vector3(finalPillars[i].transform.localScale.x,finalPillars[i].transform.localScale.y,finalPillars[i].transform.localScale.z);
+			dummyPillars[i].transform.localScale = finalPillars[i].transform.localScale;
 			iTween.MoveTo(dummyPillars[i],iTween.Hash("time", 0.5f, "position", finalPillars[i].transform.localPosition, "islocal", true, "easeType", iTween.EaseType.linear));
 			// Waits for the 0.5 s move to finish before starting the rotation.
 			yield return new WaitForSeconds(0.5f);

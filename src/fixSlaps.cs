@@ -36,10 +36,10 @@ public class fixSlaps : MonoBehaviour {
 			StartCoroutine("levelComplete");
 		}
 		Vector3 forward = transform.TransformDirection(Vector3.down * 2);
-		Debug.DrawRay(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward, Color.red);
+		Debug.DrawRay(transform.position + frontoffSets, forward, Color.red);
 		
 		// Short 2 unit ray downward along local down.
-		if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward, out hit, 2f))
+		if (Physics.Raycast(transform.position + frontoffSets,forward, out hit, 2f))
 		{
 			if(hit.collider.tag == "slap")
 			{

@@ -36,9 +36,9 @@ public class lifter : MonoBehaviour {
 	void Update ()
 	{
 		Vector3 forward = transform.TransformDirection(Vector3.forward * 8);
-		Debug.DrawRay(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward, Color.red);
+		Debug.DrawRay(transform.position + frontoffSets, forward, Color.red);
 		
-		if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward, out hit, 8f))
+		if (Physics.Raycast(transform.position + frontoffSets,forward, out hit, 8f))
 		{
 			if(hit.collider.tag == "pizza3" && isPicked == false)
 			{
