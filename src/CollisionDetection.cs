@@ -7,15 +7,15 @@ public class CollisionDetection : MonoBehaviour
     /// Static, so the flag is shared by every instance. Start clears it on each scene load so the
     /// reward can be paid again in the next level.
     /// </summary>
-    static bool val = false;
-    static bool val2;
+    static bool isRewarded = false;
+    static bool isFailed;
     public GameObject[] cashAnim;
     public TextMesh tmCash;
     // Use this for initialization
     void Start()
     {
-        val = false;
-        val2 = false;
+        isRewarded = false;
+        isFailed = false;
         playerCube.SetActive(false);
     }
 
@@ -35,20 +35,20 @@ public class CollisionDetection : MonoBehaviour
             Debug.Log(hit.collider.name);
             // OnControllerColliderHit fires on every move while touching, so this flag limits the
             // 100 cash and the success dialog to once per level.
-            if (val == false)
+            if (isRewarded == false)
             {
                 PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash") + 100);
                 tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-                val = true;
+                isRewarded = true;
                 Time.timeScale = 0;
                 GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
                 controls.SetActive(false);
             } 
         } 
-        // val2 limits the fail dialog to the first hit on a "fail" collider.
-        if (hit.collider.tag == "fail" && val2 == false)
+        // isFailed limits the fail dialog to the first hit on a "fail" collider.
+        if (hit.collider.tag == "fail" && isFailed == false)
         {
-            val2 = true;
+            isFailed = true;
 
             GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
             Time.timeScale = 0;
