@@ -112,16 +112,16 @@ public class GameDialogs : MonoBehaviour {
     /// true shows the pause dialog with a Chartboost ad and hides controls, false reverses that.
     /// timeScale is left to Btn_Resume.
     /// </summary>
-    public void Dia_Paused(bool a)
+    public void Dia_Paused(bool show)
     {
 
-        if (a)
+        if (show)
         {
             Chartboost.showInterstitial(CBLocation.Default);
         }
-        paused.SetActive(a);
-        allBG.SetActive(a);
-        DisableVehControls(!a);
+        paused.SetActive(show);
+        allBG.SetActive(show);
+        DisableVehControls(!show);
               
     }
     public void Dia_GameOver()
@@ -144,20 +144,20 @@ public class GameDialogs : MonoBehaviour {
     /// <summary>
     /// true shows the controls. The pedal objects stay active and only their Image is toggled.
     /// </summary>
-    public void DisableVehControls(bool a)
+    public void DisableVehControls(bool show)
     {
-        btnView.SetActive(a);
-        btnWater.SetActive(a);
-        joyStick1.SetActive(a);
-        joyStick2.SetActive(a);
+        btnView.SetActive(show);
+        btnWater.SetActive(show);
+        joyStick1.SetActive(show);
+        joyStick2.SetActive(show);
 
 
         
-            gas.GetComponent<Image>().enabled = a;
-            brake.GetComponent<Image>().enabled = a;
-            handbrake.GetComponent<Image>().enabled = a;
-            left.GetComponent<Image>().enabled = a;
-            right.GetComponent<Image>().enabled = a;
+            gas.GetComponent<Image>().enabled = show;
+            brake.GetComponent<Image>().enabled = show;
+            handbrake.GetComponent<Image>().enabled = show;
+            left.GetComponent<Image>().enabled = show;
+            right.GetComponent<Image>().enabled = show;
             
     }
     /// <summary>
