@@ -54,7 +54,7 @@ public class Playercontroller : MonoBehaviour {
 		if(col.GetComponent<Collider>().tag == "des2Cube")
 		{
 			// Child index 10 must carry the TargetPod pointer, so reordering the car's children
-			// breaks this and line 58.
+			// breaks this and the des3Cube branch.
 			transform.GetChild(10).GetComponent<TargetPod>().destination = up;
 			// Destroying the trigger makes this zone fire only once. The car stays kinematic until
 			// Selected() clears it.
